@@ -352,7 +352,7 @@ public class ClueObject : MonoBehaviour {
 	{
 		{
 			
-			if (GameManager.gameManager.currentGameState == GameManager.AllGameStates.INGAME && Time.timeScale == 1 ) 
+			if (GameManager.gameManager.currentGameState == GameManager.AllGameStates.WAITING && Time.timeScale == 1 ) 
 			{
 				if (isActive && IsInTray()) {
 					

@@ -70,9 +70,8 @@ public int overHead;
 	}
 	public void GetRetryTime()
 	{
-		// Reads a key other than the one SaveStartTime writes; Convert.ToDateTime throws if the
-		// stored string cannot be parsed as a date.
-		startTime = System.Convert.ToDateTime(PlayerPrefs.GetString("EnergyUseTime"));
+		// Convert.ToDateTime throws if the stored string cannot be parsed as a date.
+		startTime = System.Convert.ToDateTime(PlayerPrefs.GetString("Start Time"));
 		
 	}
 }

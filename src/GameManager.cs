@@ -60,6 +60,8 @@ public class GameManager : MonoBehaviour
 
         VERIFICATION_GAME,
 
+        SCENE_DELIVERY,
+
         OTHER
     }
 

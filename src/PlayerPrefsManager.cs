@@ -191,12 +191,12 @@ public class PlayerPrefsManager
 
     public static int GetCoins()
     {
-		return 9999999;
+        return GetInt(KEY_COINS, DEFAULT_COINS);
     }
 
     public static int GetHints()
     {
-		return 9999999;
+        return GetInt(KEY_HINTS, DEFAULT_HINTS);
     }
 
     public static int GetPoints()
