@@ -344,9 +344,9 @@ public class ClueObject : MonoBehaviour {
 
 
 	/// <summary>
-	/// Same flow as OnMouseUp without the lantern and UI-button checks, except that the unordered
-	/// branch plays no correct sound, and a single touch is penalised even when the tag is not Main
-	/// or Other.
+	/// Same flow as OnMouseUp without the lantern and UI-button checks, for the tutorials' finds made
+	/// while they wait, except that the unordered branch plays no correct sound, and a single touch
+	/// is penalised even when the tag is not Main or Other.
 	/// </summary>
 	private void TutorialMouseDown()
 	{

@@ -26,7 +26,6 @@ public class ServiceTests : Game
 		PlayGameServiceManager.SubmitScore(120);
 		Assert.Contains("[play games] leaderboard YOUR_LEADERBOARD_ID: best 250", Run("send LevelSelectManager ShowLeaderboardWindow"));
 
-		Run("send LevelSelectManager/signOutButton SetActive true");
 		PlayGameServiceManager.SignOut();
 		Run("net off");
 		AchievementInterface.instance.ShowAchievement();

@@ -84,7 +84,7 @@ namespace UnityEngine
 	public struct RaycastHit2D
 	{
 		public Vector2 point;
-		public Collider2D collider;
+		internal Collider2D collider;
 	}
 
 	public static class Physics2D

@@ -28,11 +28,6 @@ namespace UnityEngine
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-
-		public override string ToString()
-		{
-			return string.Format("({0:F1}, {1:F1})", x, y);
-		}
 	}
 
 	public struct Vector3
@@ -107,7 +102,7 @@ namespace UnityEngine
 
 	public struct Color
 	{
-		public float r, g, b, a;
+		internal float r, g, b, a;
 
 		public Color(float r, float g, float b, float a = 1f)
 		{

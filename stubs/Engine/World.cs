@@ -48,7 +48,14 @@ namespace UnityEngine
 			List<Action> due = new List<Action>(nextFrame);
 			nextFrame.Clear();
 			foreach (Action action in due)
-				action();
+				try
+				{
+					action();
+				}
+				catch (Exception e)
+				{
+					LogException(e);
+				}
 			for (int i = 0; i < behaviours.Count; i++)
 			{
 				MonoBehaviour b = behaviours[i];
@@ -67,7 +74,7 @@ namespace UnityEngine
 				if (pressed && pressTarget.onPress != null)
 					pressTarget.onPress();
 				if (moved)
-					Send(pressTarget, "OnDrag", Input.mousePosition - pressedAt, false);
+					Send(pressTarget, "OnDrag", (Vector2)(Input.mousePosition - pressedAt), false);
 				if (released && !dragged)
 					Send(pressTarget, "OnClick", null, false);
 			}

@@ -22,7 +22,7 @@ public abstract class UITweener : MonoBehaviour
 	float factor;
 	float startTime;
 	int direction = 1;
-	bool started;
+	bool scheduled;
 
 	public void AddOnFinished(Action callback)
 	{
@@ -50,23 +50,23 @@ public abstract class UITweener : MonoBehaviour
 		if (!enabled)
 		{
 			enabled = true;
-			started = false;
+			scheduled = false;
 		}
 		Update();
 	}
 
 	public void ResetToBeginning()
 	{
-		started = false;
+		scheduled = false;
 		factor = direction < 0 ? 1f : 0f;
 		Sample();
 	}
 
 	void Update()
 	{
-		if (!started)
+		if (!scheduled)
 		{
-			started = true;
+			scheduled = true;
 			startTime = World.realTime + delay;
 		}
 		if (World.realTime < startTime)
@@ -162,7 +162,7 @@ public class TweenRotation : UITweener
 
 public class TweenAlpha : UITweener
 {
-	public float from = 1f;
+	internal float from = 1f;
 	public float to = 1f;
 
 	protected override void OnUpdate(float f)

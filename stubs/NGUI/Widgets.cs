@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class UIWidget : MonoBehaviour
 {
-	public float alpha = 1f;
+	internal float alpha = 1f;
 	public int width = 100;
 	public int height = 100;
 }

@@ -15,10 +15,7 @@ public class GooglePurchase
 	}
 }
 
-public class GoogleSkuInfo
-{
-	public string productId;
-}
+public class GoogleSkuInfo { }
 
 public static class GoogleIABManager
 {
@@ -49,7 +46,7 @@ public static class GoogleIAB
 		List<GoogleSkuInfo> infos = new List<GoogleSkuInfo>();
 		foreach (string sku in skus)
 		{
-			infos.Add(new GoogleSkuInfo { productId = sku });
+			infos.Add(new GoogleSkuInfo());
 			if (owned.Contains(sku))
 				purchases.Add(new GooglePurchase { productId = sku });
 		}
