@@ -90,9 +90,11 @@ namespace UnityEngine
 
 		public void SetActive(bool value)
 		{
+			bool wasActive = active;
 			active = value;
-			if (value)
-				World.WakeAll();
+			if (value && !wasActive)
+				foreach (MonoBehaviour b in GetComponentsInChildren<MonoBehaviour>())
+					World.Wake(b);
 		}
 
 		public Collider2D collider2D

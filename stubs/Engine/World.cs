@@ -348,7 +348,8 @@ namespace UnityEngine
 
 		internal static void Run(float seconds)
 		{
-			for (int i = 0; i < Math.Round(seconds / World.frameTime) && !World.quit; i++)
+			long frames = (long)Math.Round(seconds / World.frameTime);
+			for (long i = 0; i < frames && !World.quit; i++)
 				World.Frame();
 		}
 
