@@ -20,6 +20,12 @@ public static class Player
 	public static void Start()
 	{
 		CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+		string screen = Environment.GetEnvironmentVariable("SCREEN");
+		if (!string.IsNullOrEmpty(screen))
+		{
+			string[] size = screen.Split('x', '@');
+			Driver.SetScreen(int.Parse(size[0]), int.Parse(size[1]), float.Parse(size[2]));
+		}
 		Scenes.Register();
 		Driver.Start();
 		Driver.Frame();
@@ -162,12 +168,18 @@ public static class Player
 		UILabel label = go.GetComponent<UILabel>();
 		UISprite sprite = go.GetComponent<UISprite>();
 		UIInput input = go.GetComponent<UIInput>();
+		Camera cam = go.GetComponent<Camera>();
+		SpriteRenderer renderer = go.GetComponent<SpriteRenderer>();
 		if (label != null)
 			text += " text=\"" + label.text.Replace("\n", "\\n") + "\"";
 		if (sprite != null)
 			text += " sprite=" + sprite.spriteName;
 		if (input != null)
 			text += " value=\"" + input.value + "\"";
+		if (cam != null)
+			text += string.Format(" size={0} fov={1} rect=({2}, {3}, {4}, {5})", cam.orthographicSize, cam.fieldOfView, cam.rect.x, cam.rect.y, cam.rect.width, cam.rect.height);
+		if (renderer != null)
+			text += string.Format(" color=({0:F2}, {1:F2}, {2:F2}, {3:F2})", renderer.color[0], renderer.color[1], renderer.color[2], renderer.color[3]);
 		Console.WriteLine(text);
 	}
 }

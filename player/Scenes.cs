@@ -58,25 +58,14 @@ static class Scenes
 
 	static void MainMenu()
 	{
-		Camera main = MainCamera("Main Camera", new Vector3(0f, 0f, -10f), 360f);
+		MainCamera("Main Camera", new Vector3(0f, 0f, -10f), 360f).gameObject.AddComponent<CameraFOVManager>();
 		new GameObject("MainMenuManager").AddComponent<MainMenuManager>();
 		new GameObject("TestScript").AddComponent<TestScript>();
-		GameObject uiCamera = new GameObject("CameraFOVManager");
-		uiCamera.AddComponent<Camera>().orthographicSize = 1f;
-		uiCamera.AddComponent<CameraFOVManager>();
-		GameObject viewport = new GameObject("UIViewport");
-		viewport.AddComponent<Camera>();
-		UIViewport view = viewport.AddComponent<UIViewport>();
-		view.sourceCamera = main;
-		view.topLeft = Child(viewport, "topLeft").transform;
-		view.topLeft.position = new Vector3(-320f, 180f, 0f);
-		view.bottomRight = Child(viewport, "bottomRight").transform;
-		view.bottomRight.position = new Vector3(320f, -180f, 0f);
 	}
 
 	static void LevelSelect()
 	{
-		MainCamera("Main Camera", new Vector3(0f, 0f, -10f), 360f);
+		Camera main = MainCamera("Main Camera", new Vector3(0f, 0f, -10f), 360f);
 		GameObject root = new GameObject("LevelSelectManager");
 		LevelSelectManager level = root.AddComponent<LevelSelectManager>();
 		root.AddComponent<SoundManager>();
@@ -110,7 +99,7 @@ static class Scenes
 		DiaryController turner = diary.AddComponent<DiaryController>();
 		level.diaryPanel = diary.AddComponent<TweenScale>();
 		TweenPosition slide = diary.AddComponent<TweenPosition>();
-		slide.from = new Vector3(0f, -800f, 0f);
+		slide.from = diary.transform.localPosition = new Vector3(0f, -800f, 0f);
 		level.diaryPanel.enabled = slide.enabled = false;
 		pages.pages = new GameObject[4];
 		for (int i = 0; i < pages.pages.Length; i++)
@@ -124,6 +113,14 @@ static class Scenes
 			turner.flipPageTween[i].enabled = false;
 			turner.subPages[i] = Child(leaf, "Face").AddComponent<UISprite>();
 		}
+		GameObject viewport = Child(diary, "UIViewport");
+		viewport.AddComponent<Camera>();
+		UIViewport view = viewport.AddComponent<UIViewport>();
+		view.sourceCamera = main;
+		view.topLeft = Child(diary, "topLeft").transform;
+		view.topLeft.localPosition = new Vector3(-320f, 180f, 0f);
+		view.bottomRight = Child(diary, "bottomRight").transform;
+		view.bottomRight.localPosition = new Vector3(320f, -180f, 0f);
 		Page(diary, "LeftPage", -200f, turner.OnLeftPageClick);
 		Page(diary, "RightPage", 200f, turner.OnRightPageClick);
 	}

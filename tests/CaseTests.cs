@@ -90,7 +90,7 @@ public class CaseTests : Game
 	[Fact]
 	public void PartTwoPlacesEvidenceAndWinsTheCase()
 	{
-		WithServer();
+		WithServer(shippedInit.Replace("\"interstitial_freq\": 3", "\"interstitial_freq\": 2"));
 		ToCase(1);
 		Run("send GameManager OnQuit", "wait 0.5", "send LevelSelectManager GotoLevel1", "send LevelSelectManager LoadLevel", "send UIManager HideLevelIntroPanel", "wait 1.5");
 		Assert.Contains("[scene] Level 1 e02", FindAll());

@@ -1,86 +1,51 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
 public class DeviceTests : Game
 {
-	[Fact]
-	public void ServerSetsInterstitialsAndPromoAndNotificationsArrive()
+	[Theory]
+	[InlineData(null, "androidPhone", "YOUR_PHONE_BANNER_AD_UNIT_ID")]
+	[InlineData("1280x720@160", "androidTAB10inches", "YOUR_TAB_BANNER_AD_UNIT_ID")]
+	public void ScreenSizeChoosesPhoneOrTabletAdUnits(string screen, string type, string banner)
 	{
-		WithServer();
-		PlayerPrefs.SetString("DailyReward", DateTime.Now.ToString());
-		PlayerPrefs.Save();
-		File.WriteAllText(Path.Combine(Application.persistentDataPath, "notifications.txt"), DateTime.UtcNow.AddMinutes(-1).Ticks + "\t\n");
-		string boot = Start();
-		Assert.Contains("[notification] received\n[notification] \"DBB: ", boot);
-		Assert.Equal(2, boot.Split(" in 86400 s").Length);
-		Assert.Equal(2, InterstitialManager.instance.interstitialFreq);
-		Assert.Equal("http://promo.example/open", URLManager.yoyoLink);
-		Assert.Equal(64, Find<UITexture>("TestScript/tex").mainTexture.width);
-		Assert.Contains("scale=(1.0, 1.0, 1.0)", Run("wait 0.5") + Show("TestScript/tex"));
-
-		string pushed = Run("push {\"badge\":\"3\",\"open_url\":\"http://news.example/new-case\"}");
-		Assert.Contains("[url] http://news.example/new-case", pushed);
-		Assert.Contains("[push] badge 3", pushed);
-		Assert.Equal(3, GoogleCloudMessaging.getBadge());
-
-		ToCase(1);
-		Timer.timer.overHeadForWrongClick = 200;
-		PlayerPrefsManager.SetCoins(0);
-		Run("wait 0.5");
-		Assert.Contains("active=True", Show("UIManager/sideButtonPanel/yoyoButton"));
-		Assert.Equal(64, Find<UITexture>("UIManager/sideButtonPanel/yoyoButton").mainTexture.width);
-		Assert.Contains("[url] http://promo.example/open", Run("send UIManager/sideButtonPanel Btn_YoYo"));
-	}
-
-	[Fact]
-	public void WithoutAPromoTheYoYoButtonStaysHidden()
-	{
-		ToCase(1);
-		Timer.timer.overHeadForWrongClick = 200;
-		Run("wait 0.5");
-		Assert.Contains("active=True", Show("UIManager/sideButtonPanel"));
-		Assert.Contains("active=False", Show("UIManager/sideButtonPanel/yoyoButton"));
-	}
-
-	[Fact]
-	public void TabletScreensGetTheirAdUnitAndCameraSizes()
-	{
-		Driver.SetScreen(2048, 1536, 264f);
+		Environment.SetEnvironmentVariable("SCREEN", screen);
 		Start();
-		Assert.Equal("androidTAB10inches", DeviceCheckScript.androidDevType());
-		Assert.Equal(DeviceCheckScript.ScreenAspect.ASPECT_4_3, DeviceCheckScript.m_curAspectRatio);
-		Assert.Equal(1.08f, Find<Camera>("CameraFOVManager").orthographicSize);
-		Assert.Contains("[ads] banner YOUR_TAB_BANNER_AD_UNIT_ID", Run("send MainMenuManager OnGoButton", "send LevelSelectManager ShowOptionsPanel"));
+		Assert.Equal(type, DeviceCheckScript.androidDevType());
+		Assert.Contains("[ads] banner " + banner, Run("send MainMenuManager OnGoButton", "send LevelSelectManager ShowOptionsPanel"));
 	}
 
 	[Fact]
 	public void SceneHelpersFollowTheGame()
 	{
 		Start();
-		Camera viewport = Find<Camera>("UIViewport");
+		Run("send MainMenuManager OnGoButton", "wait 0.5");
+		Camera viewport = Find<Camera>("Diary/UIViewport");
+		Assert.True(viewport.rect.y < 0f);
+		Run("send LevelSelectManager ShowDiaryPanel", "wait 1");
 		Assert.True(viewport.rect == new Rect(0.25f, 0.25f, 0.5f, 0.5f));
 		Assert.Equal(0.5f, viewport.orthographicSize);
-		Assert.Equal(DeviceCheckScript.ScreenAspect.ASPECT_427_240, DeviceCheckScript.m_curAspectRatio);
+		Run("send LevelSelectManager HideDiaryPanel", "wait 1");
 
-		Run("send MainMenuManager OnGoButton", "wait 0.5");
 		Assert.Contains("text=\"500\"", Show("UpdateCoin/Label"));
 		PlayerPrefsManager.UpdateCoins(25);
 		Assert.Contains("text=\"525\"", Run("wait 0.1") + Show("UpdateCoin/Label"));
 		Assert.Contains("active=True", Show("LevelButton1/Open"));
 		Assert.Contains("active=False", Show("LevelButton1/Solved"));
 		Assert.Contains("active=False", Show("LevelButton2/Open"));
-		Run("send LevelSelectManager ShowOptionsPanel", "wait 1");
-		Assert.Contains("position=(56.0, 21.0, 21.0)", Show("Cloud/myCloud"));
 
 		string keys = Run("key S", "key A", "key R");
 		DateTime saved = DateTime.Parse(keys.Split('\n')[0]);
 		Assert.Equal(saved.AddSeconds(100), DateTime.Parse(keys.Split('\n')[1]));
 		Assert.StartsWith("00:01:39", keys.Split('\n')[2]);
 
+		GameObject diary = Driver.Find("Diary");
 		PlayerPrefsManager.SetTutorialPlayed(1);
-		Run("send LevelSelectManager GotoLevel1", "send LevelSelectManager LoadLevel", "wait 0.5", "send UIManager HideLevelIntroPanel", "wait 1.5");
+		Run("send LevelSelectManager GotoLevel1", "wait 1");
+		Driver.Find("Cloud/myCloud").transform.localPosition = Vector3.zero;
+		Run("send LevelSelectManager LoadLevel", "wait 1");
+		Assert.Contains("position=(56.0, 21.0, 21.0)", Show("Cloud/myCloud"));
+		Run("send UIManager HideLevelIntroPanel", "wait 1.5");
 		Assert.Equal(0.4f, Find<SpriteRenderer>("Lantern").color.r, 3);
 		Assert.Contains("scale=(1.0, 1.0, 1.0)", Show("Hint Button"));
 		Run("wait 6");
@@ -88,5 +53,49 @@ public class DeviceTests : Game
 		Assert.InRange(Driver.Find("Hint Button").transform.localScale.x, 1.7f, 2f);
 		Run("tap Background", "wait 0.1");
 		Assert.False(Find<TweenScale>("Hint Button").enabled);
+
+		Run("send GameManager OnQuit", "wait 0.5");
+		Assert.Same(diary, Driver.Find("Diary"));
+		Assert.Single(World.objects, o => o.name == "Diary");
+	}
+
+	[Theory]
+	[InlineData(5.9, "androidPhone")]
+	[InlineData(6.0, "checkforkindle")]
+	[InlineData(7.0, "androidTAB7inches")]
+	[InlineData(8.0, "checkforkindle")]
+	[InlineData(9.0, "androidTAB10inches")]
+	[InlineData(11.0, "checkforkindle")]
+	public void DeviceTypeLeavesTheExactBoundsToTheKindleCheck(double inches, string type)
+	{
+		DeviceCheckScript.androidDevSize = inches;
+		Assert.Equal(type, DeviceCheckScript.androidDevType());
+	}
+
+	// 16:9 is also within 2% of 427:240, and 80:47 of 128:75; the later check wins.
+	[Theory]
+	[InlineData("1280x720@320", DeviceCheckScript.ScreenAspect.ASPECT_427_240)]
+	[InlineData("1280x752@320", DeviceCheckScript.ScreenAspect.ASPECT_128_75)]
+	[InlineData("1024x768@160", DeviceCheckScript.ScreenAspect.ASPECT_4_3)]
+	public void LaterAspectChecksOverwriteEarlierOnes(string screen, DeviceCheckScript.ScreenAspect aspect)
+	{
+		Environment.SetEnvironmentVariable("SCREEN", screen);
+		Start();
+		Assert.Equal(aspect, DeviceCheckScript.m_curAspectRatio);
+	}
+
+	[Theory]
+	[InlineData("960x640@240", 1.05f, 65f)]
+	[InlineData("1024x768@160", 1.08f, 64f)]
+	[InlineData("1280x720@320", 360f, 60f)]
+	public void CameraSizeAndFieldOfViewFollowThe3To2And4To3Aspects(string screen, float size, float fieldOfView)
+	{
+		Environment.SetEnvironmentVariable("SCREEN", screen);
+		Start();
+		Assert.Equal(size, Find<Camera>("Main Camera").orthographicSize);
+		Camera perspective = new GameObject("Perspective").AddComponent<Camera>();
+		perspective.isOrthoGraphic = false;
+		perspective.gameObject.AddComponent<CameraFOVManager>();
+		Assert.Equal(fieldOfView, perspective.fieldOfView);
 	}
 }

@@ -11,6 +11,8 @@ using Xunit;
 public abstract class Game : IDisposable
 {
 	static string server;
+	static readonly string initFile = Path.Combine(AppContext.BaseDirectory, "init.json");
+	protected static readonly string shippedInit = File.ReadAllText(initFile);
 	static string data = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 	readonly StringWriter output = new StringWriter();
 	readonly TextWriter console = Console.Out;
@@ -22,6 +24,7 @@ public abstract class Game : IDisposable
 			Directory.Delete(data, true);
 		Driver.Reset(typeof(GameManager).Assembly, typeof(Player).Assembly);
 		Environment.SetEnvironmentVariable("GAME_SERVER", null);
+		Environment.SetEnvironmentVariable("SCREEN", null);
 		Driver.Seed(1);
 		Console.SetOut(output);
 	}
@@ -29,11 +32,15 @@ public abstract class Game : IDisposable
 	public void Dispose()
 	{
 		Console.SetOut(console);
+		File.WriteAllText(initFile, shippedInit);
 	}
 
-	// The game server stand-in, started once on a free loopback port.
-	protected static void WithServer()
+	// The game server stand-in, started once on a free loopback port; init, when given, is what
+	// /games/init answers in place of the shipped init.json.
+	protected static void WithServer(string init = null)
 	{
+		if (init != null)
+			File.WriteAllText(initFile, init);
 		if (server == null)
 		{
 			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
@@ -97,6 +104,11 @@ public abstract class Game : IDisposable
 	protected string ToCase(int n)
 	{
 		ToLevelSelect();
+		return PlayCase(n);
+	}
+
+	protected string PlayCase(int n)
+	{
 		PlayerPrefsManager.SetTutorialPlayed(1);
 		PlayerPrefsManager.SetLevelStatus(n);
 		return Run("send LevelSelectManager GotoLevel" + n, "send LevelSelectManager LoadLevel", "wait 0.5", "send UIManager HideLevelIntroPanel", "wait 1.5");

@@ -63,8 +63,13 @@ public class ServiceTests : Game
 		Assert.Contains("scale=(0.0, 0.0, 0.0)", Show("LevelSelectManager/feedbackWindow/popUp"));
 		Assert.Contains("Enter your E-Mail", Show("LevelSelectManager/feedbackWindow/emailLabel"));
 
-		Run("send LevelSelectManager ShowFeedbackWindow", "wait 1");
+		Run("send LevelSelectManager ShowFeedbackWindow", "wait 1", "send LevelSelectManager/feedbackWindow/emailLabel text reader@mail.example");
 		Assert.Contains("[flurry] Feedback - Later", Run("key Escape", "wait 1"));
+		Assert.Contains("scale=(0.0, 0.0, 0.0)", Show("LevelSelectManager/feedbackWindow/popUp"));
+		Assert.Contains("Enter your E-Mail", Show("LevelSelectManager/feedbackWindow/emailLabel"));
+
+		Run("net off", "send LevelSelectManager ShowFeedbackWindow", "wait 1");
+		Assert.Contains("Please check your internet connection.", Show("LevelSelectManager/msgBox/messageLabel"));
 		Assert.Contains("scale=(0.0, 0.0, 0.0)", Show("LevelSelectManager/feedbackWindow/popUp"));
 	}
 

@@ -45,7 +45,10 @@ public static class GoogleCloudMessaging
 		setBadge(0);
 	}
 
-	public static void cancelAll() { }
+	public static void cancelAll()
+	{
+		Console.WriteLine("[push] notifications cleared");
+	}
 
 	internal static void Deliver(string json)
 	{
