@@ -51,9 +51,13 @@ static class Scenes
 	static void Init()
 	{
 		MainCamera("Main Camera", new Vector3(0f, 0f, -10f), 360f);
-		foreach (Type script in new[] { typeof(AdManager), typeof(AchievementInterface), typeof(LeaderboardInterface), typeof(IAPInterface), typeof(EtceteraInterface),
+		foreach (Type script in new[] { typeof(AdManager), typeof(AchievementInterface), typeof(LeaderboardInterface), typeof(EtceteraInterface),
 			typeof(ServerPNSInterface), typeof(InterstitialManager), typeof(EnergySystem), typeof(DeviceCheckScript), typeof(InitializeComponents) })
-			new GameObject(script.Name).AddComponent(script);
+		{
+			Component part = new GameObject(script.Name).AddComponent(script);
+			if (part is EnergySystem)
+				((EnergySystem)part).minRetryTime = 60;
+		}
 	}
 
 	static void MainMenu()
@@ -207,7 +211,7 @@ static class Scenes
 		next.transform.localPosition = new Vector3(352f, 120f, 0f);
 		Child(next, "Frame");
 		Child(next, "Icon").AddComponent<UISprite>();
-		manager.objectsToHideAfterEvindenceVerification = new[] { Child(ui, "ClueTitle"), Child(ui, "CulpritTitle"), Child(ui, "ClueFrame") };
+		manager.objectsToHideAfterEvindenceVerification = new[] { Child(ui, "ClueTitle"), Child(ui, "CulpritTitle") };
 		manager.objectsToHideAfterEvindenceVerification[1].AddComponent<UISprite>();
 		manager.sideButtonPanel = Panel(ui, "sideButtonPanel", 1f);
 		manager.sideButtonPanel.gameObject.SetActive(false);
@@ -253,10 +257,13 @@ static class Scenes
 		GameObject notice = Child(screen, "wrongObjectPlacedNotification");
 		notice.transform.localScale = Vector3.zero;
 		evidence.wrongObjectPlacedNotification = notice.AddComponent<UILabel>();
+		evidence.wrongObjectPlacedNotification.text = "This clue does not belong here.";
 		TweenScale grow = notice.AddComponent<TweenScale>();
 		grow.from = Vector3.zero;
 		grow.enabled = false;
 		notice.AddComponent<TweenPosition>().enabled = false;
+		evidence.caseNotesPanel = Panel(screen, "caseNotesPanel", 1f);
+		evidence.caseNotesPanel.transform.localPosition = new Vector3(-4000f, 0f, 0f);
 		GameObject deck = Child(screen, "Cards");
 		for (int place = 0; place < 3; place++)
 		{

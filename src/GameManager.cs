@@ -362,7 +362,7 @@ public class GameManager : MonoBehaviour
                         }
                         PlayerPrefsManager.UpdateProPlayerRank();
                     }
-                    UIManager.UI.gameLosePointsInThisLevelLabel.text = LevelSelectManager.level.currentPoints.ToString();
+                    UIManager.UI.gameWinPointsInThisLevelLabel.text = LevelSelectManager.level.currentPoints.ToString();
                     int totalPoints = PlayerPrefs.GetInt("Points");
                     PlayerPrefsManager.UpdatePoints(LevelSelectManager.level.currentPoints);
                     UIManager.UI.gameWinPointsLabel.text = PlayerPrefsManager.GetPoints().ToString();

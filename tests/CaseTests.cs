@@ -78,13 +78,22 @@ public class CaseTests : Game
 		Assert.Contains("[play games] score 0 submitted", lost);
 		Assert.Contains("scale=(1.0, 1.0, 1.0)", Show("UIManager/gameLosepanel"));
 
-		EnergySystem.energy.minRetryTime = 60;
 		Run("send UIManager ShowInstantReplayPanel", "wait 1");
 		Assert.Contains("scale=(1.0, 1.0, 1.0)", Show("UIManager/instantRetryPanel"));
-		double wait = (DateTime.Parse(PlayerPrefs.GetString("New Time")) - DateTime.UtcNow).TotalSeconds;
-		Assert.InRange(wait, 55, 60);
-		EnergySystem.energy.minRetryTime = 0;
-		Assert.Contains("[scene] Level 1 e01", Run("send UIManager ShowInstantReplayPanel"));
+		AssertRetryWait(1);
+		Run("send UIManager OnCasesSelect", "wait 0.5");
+		PlayCase(1);
+		Run("wait 120", "send UIManager HideShowIncreaseTimePanel", "wait 5");
+		Assert.Matches("text=\"00:00:5\\d", Show("UIManager/timeLeftToRetryLabel"));
+		Run("send UIManager ShowInstantReplayPanel");
+		AssertRetryWait(2);
+	}
+
+	static void AssertRetryWait(int retries)
+	{
+		Assert.Equal(retries, PlayerPrefs.GetInt("Retry Overhead"));
+		double wait = (DateTime.Parse(PlayerPrefs.GetString("New Time")) - DateTime.Parse(PlayerPrefs.GetString("Start Time"))).TotalSeconds;
+		Assert.InRange(wait, 60 * retries - 1, 60 * retries);
 	}
 
 	[Fact]
@@ -101,12 +110,12 @@ public class CaseTests : Game
 		Assert.Contains("active=True", Show("EvidenceVerificationGameManager"));
 
 		Run("drop Card0 1", "wait 1");
-		Assert.Contains("scale=(1.0, 1.0, 1.0)", Show("wrongObjectPlacedNotification"));
+		Assert.Contains("scale=(1.0, 1.0, 1.0) text=\"This clue does not belong here.\"", Show("wrongObjectPlacedNotification"));
 		Run("tap Card1", "wait 1");
 		Assert.Contains("text=\"What the Letter tells of the case.\"", Show("EvidenceVerificationGameManager/clueDescriptionLabel"));
 		Assert.Contains("scale=(1.0, 1.0, 1.0)", Show("EvidenceVerificationGameManager/infoPanel"));
 		Run("send EvidenceVerificationGameManager ShowCaseNotes", "wait 1");
-		Assert.Contains("position=(0.0, 0.0, 0.0)", Show("EvidenceVerificationGameManager/caseNotesPanel"));
+		Assert.Contains("position=(0.0, 0.0, 0.0) scale=(1.0, 1.0, 1.0)", Show("EvidenceVerificationGameManager/caseNotesPanel"));
 		Run("drop Card0 0", "drop Card1 1", "drop Card2 2", "wait 1");
 		Assert.Contains("active=True", Show("enemyPhoto"));
 		Assert.Contains("active=True", Show("okButton"));
@@ -114,8 +123,12 @@ public class CaseTests : Game
 
 		LeaderboardInterface.instance.Authenticate();
 		int points = LevelSelectManager.level.currentPoints;
-		string won = Run("send EvidenceVerificationGameManager OnOK", "send UIManager HidePopUp1", "wait 1");
+		Run("send EvidenceVerificationGameManager OnOK");
+		Assert.Contains("position=(2000.0, 0.0, 0.0)", Show("UIManager/ClueTitle"));
+		Assert.Contains("active=True position=(0.0, 0.0, 0.0) scale=(1.0, 1.0, 1.0) sprite=Title_culprit", Show("UIManager/CulpritTitle"));
+		string won = Run("send UIManager HidePopUp1", "wait 1");
 		Assert.Contains("scale=(1.0, 1.0, 1.0)", Show("UIManager/gameWinPanel"));
+		Assert.Contains("text=\"" + points + "\"", Show("UIManager/gameWinPointsInThisLevelLabel"));
 		Assert.Contains("[ads] interstitial shown", won);
 		Assert.Contains("finished 1st", won);
 		Assert.Contains("achievement unlocked: YOUR_ACHIEVEMENT_ID_DETECTIVE_IN_TRAINING", won);

@@ -63,7 +63,6 @@ public class RuleTests : Game
 		EnergySystem.energy.SaveStartTime();
 		DateTime start = DateTime.Parse(PlayerPrefs.GetString("Start Time"));
 		Restart();
-		EnergySystem.energy.minRetryTime = 60;
 		EnergySystem.energy.overHead = 2;
 		EnergySystem.energy.GetRetryTime();
 		EnergySystem.energy.AddOverheadTime();

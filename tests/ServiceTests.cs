@@ -1,4 +1,5 @@
 using System.IO;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -76,12 +77,12 @@ public class ServiceTests : Game
 	[Fact]
 	public void StoreTabsAndUnpaidBilling()
 	{
-		ToLevelSelect();
+		Assert.Single(Regex.Matches(ToLevelSelect(), "Store initialized"));
 		Assert.Contains("[flurry] Open Store {Source=Case Select Screen}", Run("send LevelSelectManager ShowStoreWindow", "wait 1"));
 		Assert.Contains("scale=(1.0, 1.0, 1.0)", Show("LevelSelectManager/storePanel"));
 		Assert.Contains("active=True", Show("LevelSelectManager/coinsTab"));
 		Assert.Contains("active=False", Show("LevelSelectManager/hintsTab"));
-		Assert.Contains("Purchase Failed: payment declined", Run("send LevelSelectManager Buy5000Coins"));
+		Assert.Single(Regex.Matches(Run("send LevelSelectManager Buy5000Coins"), "Purchase Failed: payment declined"));
 		Assert.Equal(500, PlayerPrefsManager.GetCoins());
 		Run("key Escape", "wait 1");
 		Assert.Contains("scale=(0.0, 0.0, 0.0)", Show("LevelSelectManager/storePanel"));
