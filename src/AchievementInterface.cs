@@ -49,11 +49,14 @@ public class AchievementInterface : MonoBehaviour
 
 	private void Awake ()
 	{
-		// A later copy does not take over the instance, but it is still kept across loads and adds
-		// its own listeners, so log lines appear once for each copy.
+		// A later copy destroys itself, so only the first one is kept across loads and listens.
 		if (AchievementInterface.instance == null)
 		{
 			AchievementInterface.instance = this;
+		}
+		else
+		{
+			Destroy(gameObject);
 		}
 
 		DontDestroyOnLoad(this);

@@ -18,14 +18,18 @@ public class AdManager : MonoBehaviour
     bool intersttialLoadEventSent;
 
     /// <summary>
-    /// Only the first instance is stored in instance; DontDestroyOnLoad keeps this object across
-    /// scene loads.
+    /// Only the first instance is stored in instance and kept across scene loads; a later copy
+    /// destroys itself.
     /// </summary>
     void Awake()
     {
         if (instance == null)
         {
             instance = this;
+        }
+        else
+        {
+            Destroy(gameObject);
         }
 
         DontDestroyOnLoad(this);

@@ -22,8 +22,7 @@ public class AutoMsgBox : MonoBehaviour {
             // delay depends on frame rate; at 60 fps a waitTime of 1.2 takes about one second.
             timer+=0.02f;
             if(timer>waitTime){
-                // Callback runs after Close starts, and it is kept for later Show calls that take
-                // no callback, so an earlier one can fire again.
+                // Callback runs after Close starts; Show calls without one clear it.
                 popUp.Close();
 
                 if(callback!=null)
@@ -40,6 +39,7 @@ public class AutoMsgBox : MonoBehaviour {
         popUp.Open();
 
         msgBoxOpen=true;
+        callback=null;
         timer=0;
     }
 
@@ -48,6 +48,7 @@ public class AutoMsgBox : MonoBehaviour {
         popUp.Open();
 
         msgBoxOpen=true;
+        callback=null;
         timer=0;
     }
 

@@ -20,9 +20,11 @@ public class BackButtonManager
     {
         if (panelQueue.Contains(closingFunction))
         {
-            // Pops the top entry, so this removes closingFunction only when it was the last one
-            // pushed.
-            panelQueue.Pop();
+            // Removes the latest push of closingFunction and keeps the others in their order.
+            List<Action> actions = new List<Action>(panelQueue);
+            actions.Remove(closingFunction);
+            actions.Reverse();
+            panelQueue = new Stack<Action>(actions);
         }
     }
 

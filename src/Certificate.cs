@@ -25,6 +25,7 @@ public class Certificate : MonoBehaviour
 	public void Close ()
 	{
 		BackButtonManager.RemoveAction(Close);
+		certificateShown = false;
 		UIManager.UI.OpenWinScreenFromCertificate();
 		popUp.Close();
 	}
@@ -55,10 +56,11 @@ public class Certificate : MonoBehaviour
 		
 		byte[] bytes = tex.EncodeToPNG();
 		Destroy(tex);
-		string imageName = PlayerPrefsManager.GetNickName()+"_"+DateTime.Now.Millisecond+".png";
+		string imageName = PlayerPrefsManager.GetNickName()+"_"+DateTime.Now.Ticks+".png";
 		EtceteraInterface.instance.SaveImageToGallary(bytes,imageName);
 		if(Application.internetReachability == NetworkReachability.NotReachable)
 		{
+			EtceteraInterface.instance.HideProgressDialog();
 			LevelSelectManager.level.ShowPopUpPanel("Please check your internet connection.");
 		}
 		else
@@ -67,8 +69,8 @@ public class Certificate : MonoBehaviour
 		}
 	}
 	/// <summary>
-	/// The progress dialog shown at capture start is hidden only when the app loses focus, such as
-	/// when the share sheet opens.
+	/// The progress dialog shown at capture start is hidden when the app loses focus, such as when
+	/// the share sheet opens, or at once when there is no connection to share over.
 	/// </summary>
 	void OnApplicationFocus(bool focusStatus)
 	{

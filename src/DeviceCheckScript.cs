@@ -26,7 +26,7 @@ public class DeviceCheckScript : MonoBehaviour {
 
     bool isAspectRatio(int W, int H)
     {
-        if (Mathf.Abs((W - Camera.main.aspect * H) / H) <= 0.02f)
+        if (Mathf.Abs((W - Camera.main.aspect * H) / H) <= 0.001f)
             return true;
         return false;
 
@@ -70,16 +70,15 @@ public class DeviceCheckScript : MonoBehaviour {
             m_curAspectRatio = ScreenAspect.ASPECT_16_9;
         if (isAspectRatio(16, 10))
             m_curAspectRatio = ScreenAspect.ASPECT_16_10;
-        // Checks run in order and a later match overwrites an earlier one. For example, 80:47
-        // (1.702) is within 2% of 128:75 (1.707), so such a screen ends as ASPECT_128_75.
+        // A ratio matches within 0.001, less than the gap between any two of them, such as 80:47
+        // (1.702) and 128:75 (1.707).
         if (isAspectRatio(80, 47))
             m_curAspectRatio = ScreenAspect.ASPECT_80_47;
         if (isAspectRatio(128, 69))
             m_curAspectRatio = ScreenAspect.ASPECT_128_69;
         if (isAspectRatio(128, 75))
             m_curAspectRatio = ScreenAspect.ASPECT_128_75;
-        // A 16:9 screen (1.7778) is also within 2% of 427:240 (1.7792), so it ends here as
-        // ASPECT_427_240. If no ratio matches, the previous value is kept.
+        // If no ratio matches, the previous value is kept.
         if (isAspectRatio(427, 240))
             m_curAspectRatio = ScreenAspect.ASPECT_427_240;
     }

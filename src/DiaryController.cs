@@ -56,6 +56,7 @@ public class DiaryController : MonoBehaviour {
         {
 
             startPos   = Input.mousePosition;
+            temp = 90;
         }
 
         if (Input.GetMouseButton(0))
@@ -97,8 +98,8 @@ public class DiaryController : MonoBehaviour {
 
             isLeftClicked = false;
             isRightClicked = false;
-            // Below 90 the page falls back to 0, above 90 it completes to 180; exactly 90 moves
-            // neither way.
+            // Below 90 the page falls back to 0, above 90 it completes to 180; exactly 90, where
+            // each press starts, moves neither way.
             if (temp < 90)
             {
                 flipPageTween[counter].to = new Vector3(0, 0, 0);

@@ -16,11 +16,14 @@ public class EtceteraInterface : MonoBehaviour
         {
             instance = this;
         }
+        else
+        {
+            Destroy(gameObject);
+        }
 
         DontDestroyOnLoad(this);
 
-        // Subscribed in Awake and removed in OnDestroy, so every instance listens while it is
-        // alive, whether stored in instance or not.
+        // Subscribed in Awake and removed in OnDestroy, which a later copy reaches at once.
         AddEvents();
     }
 

@@ -17,8 +17,7 @@ public class Feedback : MonoBehaviour {
     }
 
     public void Btn_Ok(){
-       // Only null is rejected here; empty input still passes.
-       if(emailInput.value!=null && feedbackInput.value!=null){
+       if(!string.IsNullOrEmpty(emailInput.value) && !string.IsNullOrEmpty(feedbackInput.value)){
             URLManager.SendFeedback(emailInput.value, feedbackInput.value, this);
             FlurryManager.LogEvent("Feedback - Submit");
 

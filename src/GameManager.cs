@@ -248,7 +248,7 @@ public class GameManager : MonoBehaviour
                         isShowingQuitMenu = false;
                     }
                 }
-                if (AdManager.instance.bannerAdVisible == true)
+                if (AdManager.instance != null && AdManager.instance.bannerAdVisible == true)
                 {
                     // The banner stays until the case briefing is complete.
                     if (caseBriefingComplete)

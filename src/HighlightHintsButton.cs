@@ -20,7 +20,7 @@ public class HighlightHintsButton : MonoBehaviour {
 		}
 
 		if (myTween != null) {
-			if(Time.time - counter > 5f) {
+			if(Time.time - counter > animationInterval) {
 				myTween.to = new Vector3(2f, 2f, 2f);
 				myTween.from = new Vector3(1.7f, 1.7f, 1.7f);
 				myTween.style = UITweener.Style.PingPong;

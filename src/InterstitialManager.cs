@@ -20,6 +20,10 @@ public class InterstitialManager : MonoBehaviour
         {
             instance = this;
         }
+        else
+        {
+            Destroy(gameObject);
+        }
 
         DontDestroyOnLoad(this);  
     }

@@ -11,6 +11,8 @@ public class LeaderboardInterface : MonoBehaviour {
 	void Awake () {
 		if (instance == null) {
 			instance = this;
+		} else {
+			Destroy(gameObject);
 		}
 		DontDestroyOnLoad (this);
 	}

@@ -426,6 +426,7 @@ public class LevelSelectManager:MonoBehaviour{
 		Application.LoadLevel("Level Select");
 		HidePauseMenuPanel();
 		HideReallyWantToQuitPanel();
+		Time.timeScale = 1;
 	}
 
 	public void ShowLevelBriefing()
@@ -452,6 +453,7 @@ public class LevelSelectManager:MonoBehaviour{
 		objectTween.ResetToBeginning();
 		popUpPanel.GetComponent<TweenScale>().Play(true);
 		Cloud.cloud.MoveCloud();
+		BackButtonManager.RemoveAction(HideLevelBriefing);
 	}
 
 	public void ShowPopUpPanel (string msg)

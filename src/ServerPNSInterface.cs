@@ -24,6 +24,10 @@ public class ServerPNSInterface : MonoBehaviour
         {
             instance = this;
         }
+        else
+        {
+            Destroy(gameObject);
+        }
 
         DontDestroyOnLoad(this);
 

@@ -33,10 +33,13 @@ public class TestScript : MonoBehaviour {
 	IEnumerator OpenLink()
 	{
 		
-		// Fetches the promo config. The response must contain result.interstitial_freq and
-		// result.ingame_promo with click_url and image_url, or indexing throws.
+		// Fetches the promo config. A failed fetch loads no promo. The response must contain
+		// result.interstitial_freq and result.ingame_promo with click_url and image_url, or indexing
+		// throws.
 		WWW www = new WWW("http://s01.promo-server.example/games/init?game_id=dbb_android");
 		yield return www;
+		if (www.error != null)
+			yield break;
 		
 		Dictionary<string, object> dict = Json.Deserialize (www.text) as Dictionary<string, object>;
 		

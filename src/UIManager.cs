@@ -515,13 +515,13 @@ public class UIManager : MonoBehaviour
 
     public void ShowInstantReplayPanel()
     {
-        // With no retry wait, part two reloads the previous scene; the next check also issues a
-        // reload of the current scene, and the later LoadLevel call is the one that takes effect.
+        // With no retry wait, part two reloads the previous scene, and any other scene reloads
+        // itself.
         if (EnergySystem.energy.minRetryTime == 0 && GameManager.gameManager.isPart2)
         {
             Application.LoadLevel(GameManager.gameManager.myPreviousLevelName);
         }
-        if (EnergySystem.energy.minRetryTime == 0)
+        else if (EnergySystem.energy.minRetryTime == 0)
         {
             Application.LoadLevel(Application.loadedLevel);
         }

@@ -54,6 +54,9 @@ public class CaseTests : Game
 		Assert.Contains("scale=(0.0, 0.0, 0.0)", Show("UIManager/quitGamePopUpPanel"));
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Contains("[scene] Level Select", Run("send LevelSelectManager GoToCaseSelect"));
+
+		Run("send LevelSelectManager GotoLevel1", "send LevelSelectManager LoadLevel", "wait 0.5", "send UIManager ShowPauseMenuPanel", "send LevelSelectManager GoToCaseSelect", "wait 0.5");
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]
@@ -87,6 +90,12 @@ public class CaseTests : Game
 		Assert.Matches("text=\"00:00:5\\d", Show("UIManager/timeLeftToRetryLabel"));
 		Run("send UIManager ShowInstantReplayPanel");
 		AssertRetryWait(2);
+
+		Run("send EnergySystem minRetryTime 0", "send UIManager OnCasesSelect", "wait 0.5");
+		PlayCase(1);
+		FindAll();
+		Run("send UIManager HideLevelIntroPanel", "wait 121", "send UIManager HideShowIncreaseTimePanel", "wait 5");
+		Assert.Contains("[scene] Level 1 e01", Run("send UIManager ShowInstantReplayPanel", "wait 0.5"));
 	}
 
 	static void AssertRetryWait(int retries)

@@ -72,12 +72,13 @@ public class DeviceTests : Game
 		Assert.Equal(type, DeviceCheckScript.androidDevType());
 	}
 
-	// 16:9 is also within 2% of 427:240, and 80:47 of 128:75; the later check wins.
+	// 16:9 lies close to 427:240, and 80:47 to 128:75; each screen keeps its own.
 	[Theory]
-	[InlineData("1280x720@320", DeviceCheckScript.ScreenAspect.ASPECT_427_240)]
-	[InlineData("1280x752@320", DeviceCheckScript.ScreenAspect.ASPECT_128_75)]
-	[InlineData("1024x768@160", DeviceCheckScript.ScreenAspect.ASPECT_4_3)]
-	public void LaterAspectChecksOverwriteEarlierOnes(string screen, DeviceCheckScript.ScreenAspect aspect)
+	[InlineData("1280x720@320", DeviceCheckScript.ScreenAspect.ASPECT_16_9)]
+	[InlineData("854x480@160", DeviceCheckScript.ScreenAspect.ASPECT_427_240)]
+	[InlineData("1280x752@320", DeviceCheckScript.ScreenAspect.ASPECT_80_47)]
+	[InlineData("1024x600@160", DeviceCheckScript.ScreenAspect.ASPECT_128_75)]
+	public void CloseAspectsAreToldApart(string screen, DeviceCheckScript.ScreenAspect aspect)
 	{
 		Environment.SetEnvironmentVariable("SCREEN", screen);
 		Start();

@@ -121,6 +121,8 @@ public class MenuTests : Game
 		Assert.Contains("sprite=Bright", Show("LevelSelectManager/Diary/Leaf1/Face"));
 		Run("drag 1000 360 400 360", "wait 1.5");
 		Assert.Contains("sprite=Dark", Show("LevelSelectManager/Diary/Leaf1/Face"));
+		Run("drag 100 100 100 100", "wait 1.5");
+		Assert.Contains("sprite=Glow", Show("LevelSelectManager/Diary/Leaf2/Face"));
 		Run("send LevelSelectManager HideDiaryPanel", "wait 1");
 		Assert.Contains("position=(0.0, -800.0, 0.0) scale=(0.0, 0.0, 0.0)", Show("LevelSelectManager/Diary"));
 	}

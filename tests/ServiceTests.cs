@@ -139,12 +139,15 @@ public class ServiceTests : Game
 		byte[] image = File.ReadAllBytes(png);
 		Assert.Equal(new byte[] { 0, 0, 3, 32, 0, 0, 2, 88 }, image[16..24]);
 		Assert.Contains("[dialog] progress hidden", Run("focus false"));
-		Run("net off", "send Certificate SaveCertificate", "wait 0.2");
+		Assert.Contains("[dialog] progress hidden", Run("net off", "send Certificate SaveCertificate", "wait 0.2"));
 		Assert.Contains("Please check your internet connection.", Show("LevelSelectManager/msgBox/messageLabel"));
 
 		Run("send Certificate OpenChangeNamePanel");
 		Assert.Contains("value=\"Watson\"", Show("Certificate/inputBox/inputText"));
-		Run("send Certificate/inputBox Btn_Cancel", "send Certificate Close", "wait 1");
+		Run("wait 1", "send Certificate Close", "key Escape", "wait 1");
+		Assert.Contains("scale=(0.0, 0.0, 0.0)", Show("Certificate/inputBox/popUp"));
 		Assert.Contains("scale=(1.0, 1.0, 1.0)", Show("UIManager/gameWinPanel"));
+		Run("key Escape", "wait 1");
+		Assert.Contains("scale=(1.0, 1.0, 1.0)", Show("Certificate/popUp"));
 	}
 }
