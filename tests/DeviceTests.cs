@@ -78,6 +78,7 @@ public class DeviceTests : Game
 	[InlineData("854x480@160", DeviceCheckScript.ScreenAspect.ASPECT_427_240)]
 	[InlineData("1280x752@320", DeviceCheckScript.ScreenAspect.ASPECT_80_47)]
 	[InlineData("1024x600@160", DeviceCheckScript.ScreenAspect.ASPECT_128_75)]
+	[InlineData("1024x768@160", DeviceCheckScript.ScreenAspect.ASPECT_4_3)]
 	public void CloseAspectsAreToldApart(string screen, DeviceCheckScript.ScreenAspect aspect)
 	{
 		Environment.SetEnvironmentVariable("SCREEN", screen);
