@@ -401,7 +401,7 @@ public class AutoTutorial : MonoBehaviour {
 	public void StartHandTween()
 	{
 		// Hands are only shown during steps 0 to 2 and only while WAITING.
-		if(GameManager.gameManager.currentGameState==global::GameManager.AllGameStates.WAITING)
+		if(GameManager.gameManager.currentGameState==GameManager.AllGameStates.WAITING)
 		{
 			if(currentTutorialState==0)
 				tutorialHand_NormalObject.gameObject.SetActive(true);

@@ -323,13 +323,13 @@ public class ClueObject : MonoBehaviour {
 		float width = spriteData.width * 2f;
 		float height = spriteData.height * 2f;	
 
-		float aspectRatio = (float)width / (float)height;
+		float aspectRatio = width / height;
 		
 		UIManager.UI.evindecePopUpSprite.aspectRatio = aspectRatio;
 		if(width > 600)
 		{
 			width = 600;
-			height = (float)width / aspectRatio ;
+			height = width / aspectRatio ;
 			
 		}
 		if(height > 300)

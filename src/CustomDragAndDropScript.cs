@@ -46,12 +46,12 @@ public class CustomDragAndDropScript : MonoBehaviour {
 				if(transform.parent.name == "1" || transform.parent.name == "2")
 				if(EvidenceVerificationGameManager.evidence.wrongObjectPlacedNotification != null)
 				{
-					TweenScale tScale = (TweenScale)EvidenceVerificationGameManager.evidence.wrongObjectPlacedNotification.GetComponent<TweenScale>();
+					TweenScale tScale = EvidenceVerificationGameManager.evidence.wrongObjectPlacedNotification.GetComponent<TweenScale>();
 					tScale.ResetToBeginning();
 					tScale.Play();
 					
 					
-					TweenPosition tPosition = (TweenPosition)	EvidenceVerificationGameManager.evidence.wrongObjectPlacedNotification.GetComponent<TweenPosition>();
+					TweenPosition tPosition = EvidenceVerificationGameManager.evidence.wrongObjectPlacedNotification.GetComponent<TweenPosition>();
 					tPosition.ResetToBeginning();
 					tPosition.Play();
 					
@@ -84,13 +84,13 @@ public class CustomDragAndDropScript : MonoBehaviour {
 		float width = spriteData.width * 2f;
 		float height = spriteData.height * 2f;	
 		
-		float aspectRatio = (float)width / (float)height;
+		float aspectRatio = width / height;
 		
 		EvidenceVerificationGameManager.evidence.infoSprite.aspectRatio = aspectRatio;
 		if(width > 600)
 		{
 			width = 600;
-			height = (float)width / aspectRatio ;
+			height = width / aspectRatio ;
 			
 		}
 		if(height > 300)

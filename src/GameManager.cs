@@ -363,7 +363,6 @@ public class GameManager : MonoBehaviour
                         PlayerPrefsManager.UpdateProPlayerRank();
                     }
                     UIManager.UI.gameWinPointsInThisLevelLabel.text = LevelSelectManager.level.currentPoints.ToString();
-                    int totalPoints = PlayerPrefs.GetInt("Points");
                     PlayerPrefsManager.UpdatePoints(LevelSelectManager.level.currentPoints);
                     UIManager.UI.gameWinPointsLabel.text = PlayerPrefsManager.GetPoints().ToString();
                     int intSceName = 0;

@@ -175,8 +175,7 @@ public class LevelSelectManager:MonoBehaviour{
 		optionsPanel.GetComponent<TweenScale>().Play(true);
 		Cloud.cloud.MoveCloud();
 
-		AdManager adManager = AdManager.instance;
-		adManager.CreateOrShowBanner ();
+		AdManager.instance.CreateOrShowBanner ();
 
 		BackButtonManager.Push (HideOptionsPanel);
 
@@ -200,8 +199,7 @@ public class LevelSelectManager:MonoBehaviour{
 		objectTween.ResetToBeginning();
 		optionsPanel.GetComponent<TweenScale>().Play(true);
 		Cloud.cloud.MoveCloud();
-		AdManager adManager = AdManager.instance;
-		adManager.HideBanner ();
+		AdManager.instance.HideBanner ();
 		// Removes the back action pushed when shown, so a tap on the button and the back key leave
 		// the stack the same.
 		BackButtonManager.RemoveAction(HideOptionsPanel);
@@ -464,9 +462,6 @@ public class LevelSelectManager:MonoBehaviour{
 	public void GotoLevel1()
 	{
 
-		Dictionary<string,string > articleParameters = new Dictionary<string,string>();
-		articleParameters.Add("Source", "Case 1");
-		
 		num = 0;
 		// IsLevelPlayable takes the one based case number, so num + 1.
 		if (PlayerPrefsManager.IsLevelPlayable (num + 1)) 

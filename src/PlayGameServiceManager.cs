@@ -46,9 +46,8 @@ public class PlayGameServiceManager
     //  LeaderBoard
     public static void SubmitScore(int score)
     {
-        // The score is widened to long for the API. The leaderboard ID must match the one in
-        // ShowLeaderboard.
-        PlayGameServices.submitScore("YOUR_LEADERBOARD_ID", (long)score);
+        // The leaderboard ID must match the one in ShowLeaderboard.
+        PlayGameServices.submitScore("YOUR_LEADERBOARD_ID", score);
     }
 
     //  show LeaderBoard

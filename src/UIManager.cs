@@ -639,7 +639,7 @@ public class UIManager : MonoBehaviour
         } 
         else
         {
-            parameters.Add("Reason to lose", "Time out");;
+            parameters.Add("Reason to lose", "Time out");
         }
         string evidences = string.Empty;
         // Assumes exactly six objects to find; both arrays must hold at least six entries.
