@@ -14,7 +14,7 @@ public class DiaryController : MonoBehaviour {
    
     bool isLeftClicked;
 
-    float temp;
+    float pageAngle;
     bool isRightClicked;
     float dragLimit;
     int counter;
@@ -56,7 +56,7 @@ public class DiaryController : MonoBehaviour {
         {
 
             startPos   = Input.mousePosition;
-            temp = 90;
+            pageAngle = 90;
         }
 
         if (Input.GetMouseButton(0))
@@ -67,8 +67,8 @@ public class DiaryController : MonoBehaviour {
                 {
                     // Maps the drag distance to an angle from 0 to 180. With a screen 800 wide,
                     // endPos is 400 px from startPos, so a 200 px drag gives about 90.
-                    temp = (180.0f) * ((endPos.x - Input.mousePosition.x) / (endPos.x - startPos.x));
-                    flipPageTween[counter].value = Quaternion.Euler(0, temp, 0);
+                    pageAngle = (180.0f) * ((endPos.x - Input.mousePosition.x) / (endPos.x - startPos.x));
+                    flipPageTween[counter].value = Quaternion.Euler(0, pageAngle, 0);
                 }
             }
 
@@ -76,20 +76,20 @@ public class DiaryController : MonoBehaviour {
             {
                 if (counter < 1)
                 {
-                    temp = ((180.0f) * ((-endPos.x + Input.mousePosition.x) / (endPos.x - startPos.x))) + 180;
-                    flipPageTween[counter].value = Quaternion.Euler(0, temp, 0);
+                    pageAngle = ((180.0f) * ((-endPos.x + Input.mousePosition.x) / (endPos.x - startPos.x))) + 180;
+                    flipPageTween[counter].value = Quaternion.Euler(0, pageAngle, 0);
                 }
             }
 
             // The clamp runs after the angle has already been applied to the tween, so it only
             // limits the value checked on release.
-            if (temp < 0)
+            if (pageAngle < 0)
             {
-                temp = 0;
+                pageAngle = 0;
             }
-            if (temp > 180)
+            if (pageAngle > 180)
             {
-                temp = 180;
+                pageAngle = 180;
             }
         }
 
@@ -100,7 +100,7 @@ public class DiaryController : MonoBehaviour {
             isRightClicked = false;
             // Below 90 the page falls back to 0, above 90 it completes to 180; exactly 90, where
             // each press starts, moves neither way.
-            if (temp < 90)
+            if (pageAngle < 90)
             {
                 flipPageTween[counter].to = new Vector3(0, 0, 0);
                 flipPageTween[counter].from = flipPageTween[counter].transform.eulerAngles;
@@ -119,7 +119,7 @@ public class DiaryController : MonoBehaviour {
                 
             }
 
-            if (temp > 90)
+            if (pageAngle > 90)
             {
 
                 flipPageTween[counter].to = new Vector3(0, 180, 0);

@@ -270,16 +270,16 @@ public class GameManager : MonoBehaviour
             case AllGameStates.GAME_LOSE:
 
                 // This reads the retry time saved under "New Time", relative to UTC now.
-                TimeSpan lastTimeWasSool = (Convert.ToDateTime(PlayerPrefs.GetString("New Time")) - System.DateTime.UtcNow);
+                TimeSpan timeLeftToRetry = (Convert.ToDateTime(PlayerPrefs.GetString("New Time")) - System.DateTime.UtcNow);
                 // Replay is offered only when the hours, minutes and seconds of the span are all
                 // zero or negative, as they are once that time has passed.
-                if (UIManager.UI.isPressedRestart && lastTimeWasSool.Seconds <= 0 && lastTimeWasSool.Minutes <= 0 && lastTimeWasSool.Hours <= 0)
+                if (UIManager.UI.isPressedRestart && timeLeftToRetry.Seconds <= 0 && timeLeftToRetry.Minutes <= 0 && timeLeftToRetry.Hours <= 0)
                 {
                     UIManager.UI.ShowInstantReplayWithoutTimer();
                 }
                 else
                 {
-                    UIManager.UI.timeLeftToRetryLabel.text = lastTimeWasSool.ToString();
+                    UIManager.UI.timeLeftToRetryLabel.text = timeLeftToRetry.ToString();
                 }
                 UIManager.UI.gameLosePointsInThisLevelLabel.text = LevelSelectManager.level.currentPoints.ToString();
                 PlayerPrefsManager.UpdatePoints(LevelSelectManager.level.currentPoints);
@@ -290,7 +290,7 @@ public class GameManager : MonoBehaviour
                 currentGameState = AllGameStates.OTHER;
                 break;
             case AllGameStates.GAME_WIN:
-                int moneyMultiplyer = 0;
+                int prize = 0;
                 if (UIManager.UI.bottomPanel != null)
                 {
                     UIManager.UI.bottomPanel.position = new Vector3(0, -5000, 0);
@@ -313,23 +313,23 @@ public class GameManager : MonoBehaviour
                     // prizes[2]. Anything else leaves the prize at 0.
                     if (Timer.timer.GetRemainingTime() >= (timeFor1stPosition))
                     {
-                        moneyMultiplyer = prizes[0];
+                        prize = prizes[0];
                         print("finished 1st");
 
                     }
                     else if (Timer.timer.GetRemainingTime() >= timeFor2ndPosition)
                     {
-                        moneyMultiplyer = prizes[1];
+                        prize = prizes[1];
                         print("finished 2nd");
                     }
                     else if (Timer.timer.GetRemainingTime() > timeFor3rdPosition)
                     {
-                        moneyMultiplyer = prizes[2];
+                        prize = prizes[2];
                         print("finished 3rd");
                     }
                     // moneyMultiplier is always 50 (Awake sets it), so with the default counts
                     // this is the prize plus (6 + 3 + 3) * 50 = prize + 600.
-                    moneyInThisLevel = moneyMultiplyer + ((numberOfObjectsInPreviousLevelIf2ndLevel + numberOfMainObjectsToFind + numberOfOtherObjectsToFind) * moneyMultiplier);
+                    moneyInThisLevel = prize + ((numberOfObjectsInPreviousLevelIf2ndLevel + numberOfMainObjectsToFind + numberOfOtherObjectsToFind) * moneyMultiplier);
                     // The final scene shows the certificate instead of the win screen.
                     if (Application.loadedLevelName != "Level 10 e05")
                     {

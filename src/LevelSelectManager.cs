@@ -30,7 +30,7 @@ public class LevelSelectManager:MonoBehaviour{
 	public static LevelSelectManager level = null;
 
 	public UILabel levelBriefiengLabel;	
-	private int num;										//Number of selected level
+	private int selectedLevel;								//Number of selected level
 	public int currentPoints;
 	public UIPanel reallyWantToQuitPanel;
 	public InputBox inputBox;
@@ -112,7 +112,7 @@ public class LevelSelectManager:MonoBehaviour{
 		// back does not call it in the next scene.
 		BackButtonManager.RemoveAction(HideLevelBriefing);
 		// Check if it's Level 1 the player's about to play..
-		if (num == 0) 
+		if (selectedLevel == 0) 
 		{
 			// Check if it's the first time the user is playing level 1..
 			if(!PlayerPrefsManager.IsTutorialPlayed())
@@ -135,7 +135,7 @@ public class LevelSelectManager:MonoBehaviour{
 		{
 			// levelToLoad must hold a scene name for every case index from 1 to 9; index 0 is
 			// never read.
-			Application.LoadLevel(levelToLoad[num]);  
+			Application.LoadLevel(levelToLoad[selectedLevel]);  
 		}
 	}
 	public void LoadTutorialLevel()
@@ -430,10 +430,10 @@ public class LevelSelectManager:MonoBehaviour{
 	public void ShowLevelBriefing()
 	{
 		FlurryManager.LogEvent("Start Scene");
-		// num is zero based; case 3 is num 2, shown as "Case 3:", and levelBriefings needs an
-		// entry per case.
-		levelIndexLabel.text = "Case " + (num + 1) + ":";
-		levelNameLabel.text = levelBriefings[num];
+		// selectedLevel is zero based; case 3 is selectedLevel 2, shown as "Case 3:", and
+		// levelBriefings needs an entry per case.
+		levelIndexLabel.text = "Case " + (selectedLevel + 1) + ":";
+		levelNameLabel.text = levelBriefings[selectedLevel];
 		TweenScale objectTween = popUpPanel.GetComponent<TweenScale>();
 		objectTween.to = Vector3.one;
 		objectTween.from = Vector3.zero;
@@ -462,9 +462,9 @@ public class LevelSelectManager:MonoBehaviour{
 	public void GotoLevel1()
 	{
 
-		num = 0;
-		// IsLevelPlayable takes the one based case number, so num + 1.
-		if (PlayerPrefsManager.IsLevelPlayable (num + 1)) 
+		selectedLevel = 0;
+		// IsLevelPlayable takes the one based case number, so selectedLevel + 1.
+		if (PlayerPrefsManager.IsLevelPlayable (selectedLevel + 1)) 
 		{
 			ShowLevelBriefing();
 		} 
@@ -473,8 +473,8 @@ public class LevelSelectManager:MonoBehaviour{
 	public void GotoLevel2()
 	{
 
-		num = 1;
-		if (PlayerPrefsManager.IsLevelPlayable (num + 1)) 
+		selectedLevel = 1;
+		if (PlayerPrefsManager.IsLevelPlayable (selectedLevel + 1)) 
 		{
 			ShowLevelBriefing();
 		} 
@@ -487,8 +487,8 @@ public class LevelSelectManager:MonoBehaviour{
 	public void GotoLevel3()
 	{
 
-		num = 2;
-		if (PlayerPrefsManager.IsLevelPlayable (num + 1)) 
+		selectedLevel = 2;
+		if (PlayerPrefsManager.IsLevelPlayable (selectedLevel + 1)) 
 		{
 			ShowLevelBriefing();
 		} 
@@ -501,8 +501,8 @@ public class LevelSelectManager:MonoBehaviour{
 	public void GotoLevel4()
 	{
 
-		num = 3;
-		if (PlayerPrefsManager.IsLevelPlayable (num + 1)) 
+		selectedLevel = 3;
+		if (PlayerPrefsManager.IsLevelPlayable (selectedLevel + 1)) 
 		{
 			ShowLevelBriefing();
 		} 
@@ -515,8 +515,8 @@ public class LevelSelectManager:MonoBehaviour{
 	public void GotoLevel5()
 	{
 
-		num = 4;
-		if (PlayerPrefsManager.IsLevelPlayable (num + 1)) 
+		selectedLevel = 4;
+		if (PlayerPrefsManager.IsLevelPlayable (selectedLevel + 1)) 
 		{
 			ShowLevelBriefing();
 		} 
@@ -529,8 +529,8 @@ public class LevelSelectManager:MonoBehaviour{
 	public void GotoLevel6()
 	{
 
-		num = 5;
-		if (PlayerPrefsManager.IsLevelPlayable (num + 1)) 
+		selectedLevel = 5;
+		if (PlayerPrefsManager.IsLevelPlayable (selectedLevel + 1)) 
 		{
 			ShowLevelBriefing();
 		} 
@@ -543,8 +543,8 @@ public class LevelSelectManager:MonoBehaviour{
 	public void GotoLevel7()
 	{
 
-		num = 6;
-		if (PlayerPrefsManager.IsLevelPlayable (num + 1)) 
+		selectedLevel = 6;
+		if (PlayerPrefsManager.IsLevelPlayable (selectedLevel + 1)) 
 		{
 			ShowLevelBriefing();
 		} 
@@ -556,8 +556,8 @@ public class LevelSelectManager:MonoBehaviour{
 
 	public void GotoLevel8()
 	{
-		num = 7;
-		if (PlayerPrefsManager.IsLevelPlayable (num + 1)) 
+		selectedLevel = 7;
+		if (PlayerPrefsManager.IsLevelPlayable (selectedLevel + 1)) 
 		{
 			ShowLevelBriefing();
 		} 
@@ -570,8 +570,8 @@ public class LevelSelectManager:MonoBehaviour{
 	public void GotoLevel9()
 	{
 
-		num = 8;
-		if (PlayerPrefsManager.IsLevelPlayable (num + 1)) 
+		selectedLevel = 8;
+		if (PlayerPrefsManager.IsLevelPlayable (selectedLevel + 1)) 
 		{
 			ShowLevelBriefing();
 		} 
@@ -583,8 +583,8 @@ public class LevelSelectManager:MonoBehaviour{
 
 	public void GotoLevel10()
 	{
-		num = 9;
-		if (PlayerPrefsManager.IsLevelPlayable (num + 1)) 
+		selectedLevel = 9;
+		if (PlayerPrefsManager.IsLevelPlayable (selectedLevel + 1)) 
 		{
 			ShowLevelBriefing();
 		} 

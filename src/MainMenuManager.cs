@@ -44,10 +44,10 @@ public class MainMenuManager : MonoBehaviour
 		{
 			// Shrinks the name panel from its current scale, so it closes smoothly even if it is
 			// still opening.
-			TweenScale page1Pos = enterNamePanel.GetComponent<TweenScale>();
-			page1Pos.to = Vector3.zero;
-			page1Pos.from = page1Pos.transform.localScale;
-			page1Pos.ResetToBeginning();
+			TweenScale objectTween = enterNamePanel.GetComponent<TweenScale>();
+			objectTween.to = Vector3.zero;
+			objectTween.from = objectTween.transform.localScale;
+			objectTween.ResetToBeginning();
 			enterNamePanel.GetComponent<TweenScale>().Play(true);
 
 			OnBackButtonPressed();
@@ -61,11 +61,11 @@ public class MainMenuManager : MonoBehaviour
 		// to case select.
 		if (!PlayerPrefsManager.IsFirstLaunch()) 
 		{
-			TweenScale page1Pos = enterNamePanel.GetComponent<TweenScale>();
-			page1Pos.to = Vector3.one;
-			page1Pos.from = Vector3.zero;
-			page1Pos.ResetToBeginning();
-			page1Pos.Play(true);
+			TweenScale objectTween = enterNamePanel.GetComponent<TweenScale>();
+			objectTween.to = Vector3.one;
+			objectTween.from = Vector3.zero;
+			objectTween.ResetToBeginning();
+			objectTween.Play(true);
 			PlayerPrefsManager.SetFirstLaunch(true);
 		}
 		else
