@@ -7,7 +7,7 @@ public class InitializeComponents : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		FlurryManager.StartSession ("YOUR_FLURRY_API_KEY");
+		FlurryManager.StartSession (Constants.FLURRY_API_KEY);
 
 		PlayerPrefsManager.InitializeData();
 		PlayGameServiceManager.Init ();

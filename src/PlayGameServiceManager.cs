@@ -46,14 +46,13 @@ public class PlayGameServiceManager
     //  LeaderBoard
     public static void SubmitScore(int score)
     {
-        // The leaderboard ID must match the one in ShowLeaderboard.
-        PlayGameServices.submitScore("YOUR_LEADERBOARD_ID", score);
+        PlayGameServices.submitScore(Constants.LEADERBOARD_ID, score);
     }
 
     //  show LeaderBoard
     public static void ShowLeaderboard()
     {
-        PlayGameServices.showLeaderboard("YOUR_LEADERBOARD_ID");
+        PlayGameServices.showLeaderboard(Constants.LEADERBOARD_ID);
     }
 
     //  show Achievements
